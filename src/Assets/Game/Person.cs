@@ -2,13 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public enum PersonType
-{
-	KidMale, KidFemale,
-	TeenMale, TeenFemale,
-	AdultMale, AdultFemale
-};
-
 public class Person : MonoBehaviour {
 
 	public PersonType type;

@@ -1,11 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum PropType
-{
-	Small, Medium, Big, Boss
-};
-
 public class Prop : MonoBehaviour {
 
 	public PropType type;

@@ -1,0 +1,28 @@
+// A stand-in for the Unity engine: UI buttons, whose clicks the host invokes, and UI texts.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.UI {
+
+	public class Button : Behaviour {
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		public class ButtonClickedEvent {
+			List<Action> listeners = new List<Action>();
+
+			public void AddListener(Action call) {
+				listeners.Add(call);
+			}
+
+			public void Invoke() {
+				foreach (Action call in listeners) {
+					call();
+				}
+			}
+		}
+	}
+
+	public class Text : Behaviour {
+		public string text;
+	}
+}
