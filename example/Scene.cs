@@ -22,20 +22,20 @@ public static class Scene {
 		ui.propRepairButton = Art("repair_button");
 		ui.propUseButton = Art("use_button");
 		GameObject canvas = Make("Canvas", null, 0, 0);
-		ui.moneyText = Panel(canvas, "Money", "").GetComponent<Text>();
-		ui.daysText = Panel(canvas, "Day", "").GetComponent<Text>();
+		ui.moneyText = UIText(canvas, "Money", "").GetComponent<Text>();
+		ui.daysText = UIText(canvas, "Day", "").GetComponent<Text>();
 		ui.readyButton = UIButton(canvas, "Ready", gameManager.EndPlaning);
 		ui.menuButton = UIButton(canvas, "Menu", ui.ShowMenuPanel);
-		ui.objectivePanel = Panel(canvas, "Objective panel", "Scare the visitors and earn $" + GameConfig.money_goal + " in " + GameConfig.days_total + " days.");
+		ui.objectivePanel = UIText(canvas, "Objective panel", "Scare the visitors and earn $" + GameConfig.money_goal + " in " + GameConfig.days_total + " days.");
 		UIButton(ui.objectivePanel, "Start", ui.StartGame);
-		ui.menuPanel = Panel(canvas, "Menu panel", "Paused");
+		ui.menuPanel = UIText(canvas, "Menu panel", "Paused");
 		UIButton(ui.menuPanel, "Resume", ui.ResumeGame);
 		UIButton(ui.menuPanel, "Restart", ui.RestartGame);
 		UIButton(ui.menuPanel, "Exit", ui.ExitGame);
-		ui.repairPanel = Panel(canvas, "Repair panel", "A prop broke: click it while planning to repair it for half its price.");
+		ui.repairPanel = UIText(canvas, "Repair panel", "A prop broke: click it while planning to repair it for half its price.");
 		UIButton(ui.repairPanel, "OK", ui.ResumeGame);
-		ui.gameOverPanel = Panel(canvas, "GameOver panel", "Game over");
-		ui.victoryPanel = Panel(canvas, "Victory panel", "Victory!");
+		ui.gameOverPanel = UIText(canvas, "GameOver panel", "Game over");
+		ui.victoryPanel = UIText(canvas, "Victory panel", "Victory!");
 		foreach (GameObject panel in new GameObject[] { ui.gameOverPanel, ui.victoryPanel }) {
 			UIButton(panel, "Restart", ui.RestartGame);
 			UIButton(panel, "Exit", ui.ExitGame);
@@ -122,8 +122,8 @@ public static class Scene {
 		fill.AddComponent<FillBar>();
 	}
 
-	// A UI object holding a text; hidden ones are panels.
-	static GameObject Panel(GameObject parent, string name, string text) {
+	// A UI object holding a text: a label, or a panel with its message.
+	static GameObject UIText(GameObject parent, string name, string text) {
 		GameObject panel = Make(name, parent, 0, 0);
 		panel.AddComponent<Text>().text = text;
 		return panel;

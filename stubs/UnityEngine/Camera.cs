@@ -1,7 +1,7 @@
 // A stand-in for the Unity engine: an orthographic camera on a fixed screen, and 2D box colliders hit by a ray along the view.
 namespace UnityEngine {
 
-	public class Camera : Behaviour {
+	public class Camera : Component {
 		// The screen, in pixels.
 		const float screenWidth = 1280, screenHeight = 720;
 		public bool orthographic;
@@ -40,7 +40,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class BoxCollider2D : Behaviour {
+	public class BoxCollider2D : Component {
 		public Vector2 size = new Vector2(1, 1);
 	}
 

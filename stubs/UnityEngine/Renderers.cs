@@ -18,7 +18,7 @@ namespace UnityEngine {
 		public Color color = Color.white;
 	}
 
-	public class Animator : Behaviour {
+	public class Animator : Component {
 		public RuntimeAnimatorController runtimeAnimatorController;
 		Dictionary<string, int> integers = new Dictionary<string, int>();
 
@@ -38,7 +38,7 @@ namespace UnityEngine {
 		public Color color = Color.white;
 	}
 
-	public class AudioSource : Behaviour {
+	public class AudioSource : Component {
 		public AudioClip clip;
 
 		// The speaker's stand-in: prints the clip's name.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI {
 
-	public class Button : Behaviour {
+	public class Button : Component {
 		public ButtonClickedEvent onClick = new ButtonClickedEvent();
 
 		public class ButtonClickedEvent {
@@ -22,7 +22,7 @@ namespace UnityEngine.UI {
 		}
 	}
 
-	public class Text : Behaviour {
+	public class Text : Component {
 		public string text;
 	}
 }
