@@ -32,8 +32,7 @@ public class CameraLogic : MonoBehaviour {
 		if (!UIManager.instance.cameraLock && !UIManager.instance.uiClicked) {
 
 			// Check for keyboard input
-			Vector2 v;
-			v = new Vector2 ();
+			Vector2 v = new Vector2 ();
 			if (Input.GetKey (KeyCode.A) || Input.GetKey (KeyCode.LeftArrow)) {
 				v.x = -1;
 			} else if (Input.GetKey (KeyCode.D) || Input.GetKey (KeyCode.RightArrow)) {
@@ -78,7 +77,7 @@ public class CameraLogic : MonoBehaviour {
 				// Move camera in that direction with set speed
 				if (checkDrag && pressed) {
 					hasMoved = true;
-					Vector2 dragToPoint = (Vector2)(Camera.main.ScreenToWorldPoint (currentMousePos) - Camera.main.ScreenToWorldPoint (dragStartPos));
+					Vector2 dragToPoint = Camera.main.ScreenToWorldPoint (currentMousePos) - Camera.main.ScreenToWorldPoint (dragStartPos);
 					MoveCamera ((Vector2)Camera.main.transform.position - dragToPoint, GameConfig.dragSpeed);
 					dragStartPos = currentMousePos;
 				}

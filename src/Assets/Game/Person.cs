@@ -72,12 +72,11 @@ public class Person : MonoBehaviour {
 				running = true;
 				GameManager.instance.money += money;
 				// Create floating money text
-				GameObject temp = Instantiate (textPrefab);
-				text = temp.GetComponent<TextMesh> ();
+				text = Instantiate (textPrefab).GetComponent<TextMesh> ();
 				text.transform.parent = transform;
 				text.transform.position = transform.position + new Vector3 (0, 200, text.transform.position.z);
 				// Set texts
-				temp.GetComponent<TextMesh> ().text = "+$" + money.ToString ();
+				text.text = "+$" + money.ToString ();
 				StopAllCoroutines ();
 				StartCoroutine ("WaitRun");
 			}
@@ -110,7 +109,7 @@ public class Person : MonoBehaviour {
 		}
 
 		// Check fear
-		float value = ((float)fear / (float)totalFear);
+		float value = (float)fear / totalFear;
 		if (value < 0.5f) {
 			animator.SetInteger ("AnimState", 0);
 			fearSignRenderer.color = new Color (fear1.r, fear1.g, fear1.b, spriteRenderer.color.a);

@@ -78,7 +78,7 @@ public class Prop : MonoBehaviour {
 
 	IEnumerator Shake() {
 		float shakeTime = 0f;
-		Vector3 original = new Vector3 (transform.position.x, transform.position.y, transform.position.z);
+		Vector3 original = transform.position;
 		while (shakeTime < duration) {
 			shakeTime += Time.deltaTime;
 			transform.position = new Vector3 (original.x + (Random.value * 6 - 3), original.y + (Random.value * 6 - 3), original.z);
